@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RouletteSound : MonoBehaviour {
+	
+	void OnTriggerEnter2D(Collider2D col)
+	{
+		// Each trigger overlap plays one tick at the player's sound volume.
+		float soundToPlay = GameManager.Instance.sound;
+		SoundManager.PlaySFX("RouletteTic", false, 0, soundToPlay, float.MaxValue);
+	}
+}
