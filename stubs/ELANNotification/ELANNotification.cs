@@ -1,0 +1,31 @@
+// Plain stand-in for the device's local notifications: send schedules the notification at its
+// fire date, cancel removes it; scheduled lists what the device would show.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ELANNotification {
+	public static readonly List<ELANNotification> scheduled = new List<ELANNotification>();
+	public int ID;
+	public string title;
+	public string message;
+	public bool useSound;
+	public DateTime fireDate;
+
+	static ELANNotification() {
+		FrameRunner.onReset += scheduled.Clear;
+	}
+
+	public void setFireDate(DateTime date) {
+		fireDate = date;
+	}
+
+	public void send() {
+		cancel();
+		scheduled.Add(this);
+	}
+
+	public void cancel() {
+		scheduled.RemoveAll(notification => notification.ID == ID);
+	}
+}
