@@ -45,6 +45,7 @@ public class GuiManager : MonoBehaviour {
 		public GameObject endGameObjects;
 		public GameObject backgroundMaskEndGame;
 		public UILabel labelReasonToLose;
+		public AnimateSumMoney animateSumMoney;
 		private bool canStartGame = true;
 
 		//Main Menu//

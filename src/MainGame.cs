@@ -235,6 +235,7 @@ public class MainGame : MonoBehaviour {
 		GuiManager.Instance.StopCoroutine("AnimateWave");
 		GuiManager.Instance.StopCoroutine("AnimateChangeLevel");
 		//adiciona o dinheiro ganho ao dinheiro total
+		GuiManager.Instance.animateSumMoney.Animate(GameManager.Instance.TotalMoney, GameManager.Instance.Money);
 		GameManager.Instance.TotalMoney += GameManager.Instance.Money;
 		GuiManager.Instance.EndGame ();
 	}

@@ -35,9 +35,21 @@ public class UIButton : MonoBehaviour {
 	public static UIButton current;
 }
 
+// The checkmark shows while the toggle is on.
 public class UIToggle : MonoBehaviour {
 	public static UIToggle current;
-	public bool value;
+	public UIWidget activeSprite;
+	bool toggleValue;
+
+	public bool value {
+		get { return toggleValue; }
+		set {
+			toggleValue = value;
+			if (activeSprite != null) {
+				activeSprite.alpha = value ? 1f : 0f;
+			}
+		}
+	}
 }
 
 // The foreground sprite fills to the slider's value.

@@ -393,6 +393,11 @@ namespace UnityEngine {
 			return found;
 		}
 
+		// Sends a message to a script, as a button of the interface does.
+		public static bool Send(Component target, string name) {
+			return Call(target, name);
+		}
+
 		// Calls a message on a script, as Unity does: a method without parameters also takes a
 		// message that carries one, and one that returns IEnumerator runs as a coroutine.
 		internal static bool Call(Component target, string name, params object[] args) {
