@@ -1394,6 +1394,7 @@ public GameObject menuStore_Decorations;
 
 	public void CloseTutorial(){
 		popupTutorial.gameObject.SetActive(false);
+		activeMenu = menuMain;
 	}
 
 	public void ButtonHelp(){

@@ -129,6 +129,10 @@ public class InputController : MonoBehaviour
 						case "Popup floor decoration": 
 							GuiManager.Instance.ClosePopupDecoration();
 							break;
+						//tutorial close
+						case "Popup - Tutorial": 
+							GuiManager.Instance.CloseTutorial();
+							break;
 						//pause
 						case "Menu - In Game": 
 							GuiManager.Instance.ButtonPause();
