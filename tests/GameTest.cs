@@ -35,6 +35,11 @@ public abstract class GameTest : IDisposable {
 		return console.ToString().Substring(start);
 	}
 
+	// A text in the current language as show prints it.
+	protected static string Text(string key) {
+		return Localization.Localize(key).Replace("\n", " ");
+	}
+
 	protected string Show(string path) {
 		return Do("show " + path);
 	}

@@ -12,10 +12,6 @@ public class JobTests : GameTest {
 	const string Coins_ = "UI Root/Menu - Coins/Panel/";
 	const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
 
-	static string Text(string key) {
-		return Localization.Localize(key).Replace("\n", " ");
-	}
-
 	[Fact]
 	public void StartSeedsTheDefaultsOnTheFirstLaunchAndLoadsTheSavedProgressLater() {
 		Launch();
@@ -40,10 +36,13 @@ public class JobTests : GameTest {
 		Assert.DoesNotContain("Button Next", page);
 		Do("press ButtonPreviousTutorial");
 		Assert.Contains(Text("TutorialMessage3"), Show("UI Root/Popup - Tutorial"));
-		Do("press CloseTutorial");
+		Do("press CloseTutorial", "back");
 		Assert.Equal("", Show("UI Root/Popup - Tutorial"));
-		Do("press ButtonHelp");
+		Assert.Contains(Text("ConfirmExit"), Show("UI Root/Popup"));
+		Do("back", "press ButtonHelp");
 		Assert.Contains(Text("TutorialMessage1"), Show("UI Root/Popup - Tutorial"));
+		Do("back");
+		Assert.Equal("", Show("UI Root/Popup - Tutorial"));
 	}
 
 	[Fact]
@@ -224,6 +223,8 @@ public class JobTests : GameTest {
 		Do("press ChangeLanguage UI Root/Menu - Options/Button Language", "wait 0.1");
 		Assert.Contains("Button Language/Label: Português", Show("UI Root/Menu - Options"));
 		Assert.Contains("OpenURL: mailto:support@fennotix.com?subject=" + Text("SubjectSupport"), Do("press Support"));
+		AndroidJavaObject.installedPackages.Add("com.facebook.katana");
+		Assert.Contains("OpenURL: fb://profile/000000000000000", Do("press FacebookButton"));
 		Do("press ButtonCredits");
 		Assert.Contains("Menu - Credits/Label: " + Text("CreditsText"), Show("UI Root/Menu - Credits"));
 		Launch();
