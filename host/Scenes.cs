@@ -38,7 +38,7 @@ public static class Scenes {
 
 	// A label that shows the text of its key in the current language.
 	static UILocalize Localized(GameObject parent, string name, string key, bool active = true) {
-		UILocalize localize = Label(parent, name, key, active).gameObject.AddComponent<UILocalize>();
+		UILocalize localize = Label(parent, name, Localization.Localize(key), active).gameObject.AddComponent<UILocalize>();
 		localize.key = key;
 		return localize;
 	}

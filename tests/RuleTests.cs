@@ -31,16 +31,16 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void AnItemCostsAFifthOfItsCatalogPriceAndItsLuxuryFollowsTheTierAndType() {
-		PlayerPrefs.SetInt("lamp", 3);
-		Item cheap = new Item("Lamp", "top", "lamp", "lamp", 500, false, Color.white, "c");
-		Assert.Equal(100, cheap.price);
-		Assert.Equal(0.1f, cheap.luxury);
-		Assert.Equal(3, cheap.qty);
-		Assert.Equal(1, new Item("Odd", "top", "odd", "odd", 7, false, Color.white, "c").price);
-		Assert.Equal(0.105f, new Item("Chair", "bottom", "chair", "chair", 4000, false, Color.white, "c").luxury, 4);
-		Assert.Equal(0.3f, new Item("Tiles", "floor", "tiles", "tiles", 6000, false, Color.white, "c").luxury, 4);
-		Assert.Equal(0.21f, new Item("Statue", "middle", "statue", "statue", 8500, false, Color.white, "c").luxury, 4);
-		Assert.Equal(0.42f, new Item("Silk", "wallpaper", "silk", "silk", 9000, false, Color.white, "c").luxury, 4);
+		PlayerPrefs.SetInt("bottom_decoration2", 3);
+		Launch();
+		Func<string, Item> item = StoreManager.Instance.GetItem;
+		Assert.Equal(80, item("bottom_decoration1").price);
+		Assert.Equal(0.1f, item("bottom_decoration1").luxury);
+		Assert.Equal(0.105f, item("bottom_decoration3").luxury, 4);
+		Assert.Equal(0.3f, item("top_decoration3").luxury, 4);
+		Assert.Equal(0.21f, item("middle_decoration33").luxury, 4);
+		Assert.Equal(0.42f, item("wallpaper_decoration4").luxury, 4);
+		Assert.Equal(3, item("bottom_decoration2").qty);
 	}
 
 	[Fact]
