@@ -277,12 +277,6 @@ namespace UnityEngine {
 			localPosition += translation;
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		public Transform FindChild(string path) {
 			Transform current = this;
 			foreach (string part in path.Split('/')) {

@@ -36,9 +36,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3(float x, float y) : this(x, y, 0) {
-		}
-
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
@@ -154,10 +151,6 @@ namespace UnityEngine {
 	public static class Debug {
 		public static void Log(object message) {
 			Console.Error.WriteLine(message);
-		}
-
-		public static void LogWarning(object message) {
-			Console.Error.WriteLine("Warning: " + message);
 		}
 
 		public static void LogError(object message) {
