@@ -304,8 +304,7 @@ public static class Scenes {
 		Button(gui.menuStore_Coins_Panel, "Button Restore", "Restore");
 
 		gui.menuDecorations = gui.menuStore_Decorations = Go("Menu - Decorations", ui, false);
-		Button(Go("Anchor - TopLeft", gui.menuDecorations), "Button Back", "Back");
-		gui.buttonBackDecorationMenu = gui.menuDecorations.transform.FindChild("Anchor - TopLeft/Button Back").gameObject;
+		gui.buttonBackDecorationMenu = Button(Go("Anchor - TopLeft", gui.menuDecorations), "Button Back", "Back");
 		gui.buttonViewHotel = Button(Go("Anchor - BottomLeft", gui.menuDecorations), "Button View Hotel", "ViewHotel");
 		Sprite(Go("Anchor - BottomRight", gui.menuDecorations), "Sprite Title", "title", false);
 		gui.buttonConfirmDecoration = Button(gui.menuDecorations, "Button Confirm", "Confirm", false);
