@@ -234,8 +234,8 @@ public class MainGame : MonoBehaviour {
 		CancelInvoke("OpenDoor");
 		GuiManager.Instance.StopCoroutine("AnimateWave");
 		GuiManager.Instance.StopCoroutine("AnimateChangeLevel");
-		//adiciona o dinheiro ganho ao dinheiro total
 		GuiManager.Instance.animateSumMoney.Animate(GameManager.Instance.TotalMoney, GameManager.Instance.Money);
+		//adiciona o dinheiro ganho ao dinheiro total
 		GameManager.Instance.TotalMoney += GameManager.Instance.Money;
 		GuiManager.Instance.EndGame ();
 	}

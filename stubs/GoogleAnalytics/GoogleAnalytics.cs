@@ -1,17 +1,9 @@
-// Plain stand-in for the analytics service: it keeps the last screen logged.
-using UnityEngine;
-
+// Plain stand-in for the analytics service: nothing is sent.
 public class GoogleAnalytics {
-	public static string lastScreen;
-
-	static GoogleAnalytics() {
-		FrameRunner.onReset += () => lastScreen = null;
-	}
 
 	public static void Initialize() {
 	}
 
 	public static void LogScreen(string screen) {
-		lastScreen = screen;
 	}
 }

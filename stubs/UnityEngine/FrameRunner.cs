@@ -393,9 +393,10 @@ namespace UnityEngine {
 			return found;
 		}
 
-		// Sends a message to a script, as a button of the interface does.
+		// Sends a message to a script, as a button of the interface does: a public method only.
 		public static bool Send(Component target, string name) {
-			return Call(target, name);
+			MethodInfo method = FindMethod(target.GetType(), name, 0);
+			return method != null && method.IsPublic && Call(target, name);
 		}
 
 		// Calls a message on a script, as Unity does: a method without parameters also takes a

@@ -27,11 +27,9 @@ namespace UnityEngine {
 
 	public struct Ray {
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction) {
+		public Ray(Vector3 origin) {
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
@@ -49,7 +47,7 @@ namespace UnityEngine {
 
 		public Ray ScreenPointToRay(Vector3 position) {
 			Vector3 center = transform.position;
-			return new Ray(new Vector3(center.x + (position.x - pixelWidth / 2) * Unit, center.y + (position.y - pixelHeight / 2) * Unit, center.z), Vector3.forward);
+			return new Ray(new Vector3(center.x + (position.x - pixelWidth / 2) * Unit, center.y + (position.y - pixelHeight / 2) * Unit, center.z));
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position) {

@@ -40,7 +40,6 @@ namespace UnityEngine {
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -136,9 +135,6 @@ namespace UnityEngine {
 		public static float deltaTime;
 		public static float timeScale = 1f;
 		public static int frameCount;
-
-		// Game time: scaled by timeScale.
-		public static float time { get { return (float)now; } }
 
 		internal static void Reset() {
 			now = 0;

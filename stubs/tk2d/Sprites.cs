@@ -1,5 +1,5 @@
 // Stand-in for the 2D Toolkit plug-in: sprites, tiled sprites, text meshes and the sprite
-// animator keep what they show (the sprite's name, its color, scale and size, the clip playing).
+// animator keep what they show (the sprite's name, its color, scale and size, the clip).
 // Nothing is drawn.
 using UnityEngine;
 
@@ -27,7 +27,6 @@ public class tk2dTextMesh : MonoBehaviour {
 // Playing a clip shows its frames on the sprite beside it, named after the clip.
 public class tk2dSpriteAnimator : MonoBehaviour {
 	public string clipName = string.Empty;
-	public bool playing;
 
 	public void Play(string name) {
 		clipName = name;
@@ -35,7 +34,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	}
 
 	public void Play() {
-		playing = true;
 		tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite>();
 		if (sprite != null && clipName != string.Empty) {
 			sprite.SetSprite(clipName);
@@ -43,6 +41,5 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	}
 
 	public void Stop() {
-		playing = false;
 	}
 }
