@@ -176,6 +176,9 @@ public class GameManager : MonoBehaviour {
 		foreach(Item item in StoreManager.Instance.items){
 			PlayerPrefs.SetInt(item.id, 0);
 		}
+		foreach(GuardItem guard in StoreManager.Instance.guards){
+			PlayerPrefs.SetInt(guard.id, 0);
+		}
 
 		// Floors 1..3, each with bottom and middle slots 1..3 and one top, floor and wallpaper
 		// slot. These key names must match the ones InitialStateGame writes.

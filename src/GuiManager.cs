@@ -177,6 +177,10 @@ public GameObject menuStore_Decorations;
 		activeMenu = menuMain;
 	}
 
+	void OnDestroy () {
+		ScreenshotManager.ScreenshotFinishedSaving -= FinishedSaving;
+	}
+
 	void Start () {
 		if(Unibiller.Initialised){
 			Instance.SetPrices();

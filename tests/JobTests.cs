@@ -189,9 +189,9 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void TheHotelIsViewedAndAPictureOfItSaved() {
+	public void TheHotelIsViewedAndAPictureOfItSavedAfterAReset() {
 		Returning();
-		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "press ViewHotel");
+		Do("press ButtonOptions", "press ResetGame", "wait 0.5", "press CloseTutorial", "press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "press ViewHotel");
 		Assert.Equal("", Show("UI Root/Menu - Decorations/Anchor - TopLeft"));
 		Do("press TakeScreenshot");
 		Assert.Contains(Text("PictureSaved"), Show("UI Root/Popup"));
@@ -255,11 +255,15 @@ public class JobTests : GameTest {
 		Returning();
 		PlayerPrefs.SetInt("TotalMoney", 900);
 		PlayerPrefs.SetString("BottomDecoration1Floor1", "bottom_decoration2");
+		PlayerPrefs.SetInt("guard1", 1);
 		Launch();
 		Do("press ResetGame", "wait 0.5");
 		Assert.Equal(0, Coins());
 		Assert.DoesNotContain("BottomDecoration1/Sprite", Show("Hotel/Floor1"));
 		Assert.Contains("Popup - Tutorial/Label Message", Show("UI Root/Popup - Tutorial"));
+		Do("press CloseTutorial", "press StoreMenu", "press GuardsMenu", "wait 0.1");
+		Assert.Contains("[2]/Price/Label: 3000", Show(Guards + "[2]"));
+		Assert.Equal(0, PlayerPrefs.GetInt("guard1"));
 	}
 
 	[Fact]

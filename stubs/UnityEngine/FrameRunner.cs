@@ -220,9 +220,15 @@ namespace UnityEngine {
 			return t.gameObject.isRoot;
 		}
 
+		// Each script that came alive gets OnDestroy, as in Unity.
 		static void Destroy(GameObject root) {
 			RemoveRoot(root);
 			foreach (GameObject go in ObjectsUnder(root)) {
+				foreach (Component c in go.components) {
+					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) {
+						Call(c, "OnDestroy");
+					}
+				}
 				go.destroyed = true;
 			}
 		}
