@@ -51,6 +51,10 @@ public static class Program {
 		case "resume":
 			FrameRunner.Pause(words[0] == "pause");
 			break;
+		case "offline":
+		case "online":
+			Application.internetReachability = words[0] == "online" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+			break;
 		case "seed":
 			UnityEngine.Random.seed = int.Parse(rest);
 			break;

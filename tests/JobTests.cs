@@ -297,13 +297,10 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void TheComebackAndRouletteRemindersAreScheduledOnTheDevice() {
-		Launch();
-		ELANNotification comeback = ELANNotification.scheduled.Single();
-		Assert.Equal(Text("ComebackNotification"), comeback.message);
-		Assert.InRange((comeback.fireDate - DateTime.Now).TotalHours, 47.9, 48);
-		Do("press ButtonRoullete", "press ButtonSpinRouletteFree");
-		ELANNotification roulette = ELANNotification.scheduled.Single(n => n.ID == 1);
-		Assert.InRange((roulette.fireDate - DateTime.Now).TotalHours, 21.9, 22);
+		Program.Launch();
+		Assert.Contains("Notification 2 in 48 h: Hotel Panic: " + Text("ComebackNotification") + "\n", Do("wait 2.5"));
+		Assert.Equal("Notification 1 in 22 h: Hotel Panic: " + Text("RouletteNotification") + "\n", Do("press ButtonRoullete", "press ButtonSpinRouletteFree"));
+		Assert.Equal("Notification 2 cancelled\nNotification 2 in 48 h: Hotel Panic: " + Text("ComebackNotification") + "\n", Do("press ButtonOptions", "press ResetGame", "wait 0.5"));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
-// Plain stand-in for the Chartboost ad service: it records what the game asks of it; no ad is
-// ever cached or shown, so no event fires on its own.
+// Plain stand-in for the Chartboost ad service: it records what the game asks of it and prints
+// each request as one line on standard output; no ad is ever cached or shown, so no event fires
+// on its own.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,6 +32,7 @@ namespace ChartboostSDK {
 
 		static void Ask(string request, CBLocation location) {
 			requests.Add(request + " " + location);
+			Console.WriteLine("Ad: " + request + " " + location);
 		}
 
 		public static void showInterstitial(CBLocation location) {

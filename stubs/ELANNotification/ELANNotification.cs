@@ -1,5 +1,6 @@
 // Plain stand-in for the device's local notifications: send schedules the notification at its
-// fire date, cancel removes it; scheduled lists what the device would show.
+// fire date, cancel removes it; scheduled lists what the device would show. Each one scheduled
+// or cancelled is printed as one line on standard output.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,11 +22,14 @@ public class ELANNotification {
 	}
 
 	public void send() {
-		cancel();
+		scheduled.RemoveAll(notification => notification.ID == ID);
 		scheduled.Add(this);
+		Console.WriteLine("Notification " + ID + " in " + Math.Round((fireDate - DateTime.Now).TotalHours) + " h: " + title + ": " + message);
 	}
 
 	public void cancel() {
-		scheduled.RemoveAll(notification => notification.ID == ID);
+		if (scheduled.RemoveAll(notification => notification.ID == ID) > 0) {
+			Console.WriteLine("Notification " + ID + " cancelled");
+		}
 	}
 }

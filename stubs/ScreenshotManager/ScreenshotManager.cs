@@ -1,5 +1,5 @@
-// Plain stand-in for the device's gallery: Save waits a frame, as the capture does, and raises
-// ScreenshotFinishedSaving.
+// Plain stand-in for the device's gallery: Save waits a frame, as the capture does, prints the
+// picture that it saves as one line on standard output and raises ScreenshotFinishedSaving.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -13,6 +13,7 @@ public class ScreenshotManager {
 
 	public static IEnumerator Save(string fileName, string albumName, bool callback) {
 		yield return null;
+		Console.WriteLine("Picture saved: " + fileName + " in album " + albumName);
 		if (ScreenshotFinishedSaving != null) {
 			ScreenshotFinishedSaving();
 		}
