@@ -63,6 +63,11 @@ public abstract class GameTest : IDisposable {
 		return int.Parse(Regex.Match(Show("UI Root"), @"Label Coins: (\d+)").Groups[1].Value);
 	}
 
+	// The stars as UI Root/Stars shows them: "Star1: star, Star2: star (11%)".
+	protected string Stars() {
+		return Show("UI Root/Stars").Replace("UI Root/Stars/", "").TrimEnd().Replace("\n", ", ");
+	}
+
 	// Taps a robber that is out of a door, if one is; gives whether one was.
 	protected bool TapRobber() {
 		Match robber = Regex.Match(Show("Hotel"), @"(Hotel/Floor\d/Door\d/Guest): (Thief|Burglar|Cruella)_Front");

@@ -10,13 +10,22 @@ using Xunit;
 public class JobTests : GameTest {
 
 	const string Coins_ = "UI Root/Menu - Coins/Panel/";
+	const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
 	const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
 
 	[Fact]
 	public void StartSeedsTheDefaultsOnTheFirstLaunchAndLoadsTheSavedProgressLater() {
 		Launch();
 		Assert.Contains("Popup - Tutorial/Label Message: " + Text("TutorialMessage1"), Show("UI Root"));
-		Assert.Contains("Floor1/BottomDecoration2/Sprite: plant_1", Show("Hotel"));
+		string[] decorations = Show("Hotel").Split('\n').Where(line => line.Contains("Decoration")).ToArray();
+		Assert.Equal(new[] {
+			"Hotel/Floor1/BottomDecoration2/Sprite: plant_1", "Hotel/Floor1/FloorDecoration/Sprite: floor_1", "Hotel/Floor1/WallpaperDecoration/Sprite: wall_1",
+			"Hotel/Floor2/MiddleDecoration2/Sprite: clock_1", "Hotel/Floor2/BottomDecoration3/Sprite: plant_1", "Hotel/Floor2/FloorDecoration/Sprite: floor_1", "Hotel/Floor2/WallpaperDecoration/Sprite: wall_1",
+			"Hotel/Floor3/BottomDecoration1/Sprite: plant_1", "Hotel/Floor3/FloorDecoration/Sprite: floor_1", "Hotel/Floor3/WallpaperDecoration/Sprite: wall_1"
+		}, decorations);
+		// Ten items of luxury 0.1: one star.
+		Assert.Equal(1f, GameManager.Instance.stars, 4);
+		Assert.Equal("Star1: star", Stars());
 		PlayerPrefs.SetInt("TotalMoney", 1234);
 		PlayerPrefs.SetInt("Highscore", 560);
 		Launch();
@@ -28,36 +37,56 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void TutorialPagesGoNextAndBackCloseAndHelpOpensThemAgain() {
+		// The page's message and its buttons: Previous from page 2 on, Next up to page 3, OK on page 4.
+		void Page(int page, string buttons) {
+			string popup = Show("UI Root/Popup - Tutorial");
+			Assert.Contains("Label Message: " + Text("TutorialMessage" + page), popup);
+			Assert.Equal(buttons, string.Join(" ", Regex.Matches(popup, @"/Button (\w+)/").Select(match => match.Groups[1].Value)));
+		}
 		Launch();
-		Do("press ButtonNextTutorial", "press ButtonNextTutorial", "press ButtonNextTutorial");
-		string page = Show("UI Root/Popup - Tutorial");
-		Assert.Contains(Text("TutorialMessage4"), page);
-		Assert.Contains("Button Ok", page);
-		Assert.DoesNotContain("Button Next", page);
+		Page(1, "Next");
+		Do("press ButtonNextTutorial");
+		Page(2, "Previous Next");
+		Do("press ButtonNextTutorial");
+		Page(3, "Previous Next");
+		Do("press ButtonNextTutorial");
+		Page(4, "Previous Ok");
 		Do("press ButtonPreviousTutorial");
-		Assert.Contains(Text("TutorialMessage3"), Show("UI Root/Popup - Tutorial"));
-		Do("press CloseTutorial", "back");
+		Page(3, "Previous Next");
+		Do("press ButtonPreviousTutorial", "press ButtonPreviousTutorial");
+		Page(1, "Next");
+		Do("press ButtonNextTutorial", "press ButtonNextTutorial", "press ButtonNextTutorial", "press CloseTutorial", "back");
 		Assert.Equal("", Show("UI Root/Popup - Tutorial"));
 		Assert.Contains(Text("ConfirmExit"), Show("UI Root/Popup"));
 		Do("back", "press ButtonHelp");
-		Assert.Contains(Text("TutorialMessage1"), Show("UI Root/Popup - Tutorial"));
+		Page(1, "Next");
 		Do("back");
 		Assert.Equal("", Show("UI Root/Popup - Tutorial"));
 	}
 
 	[Fact]
-	public void ARunPaysForACaughtRobberAndEndsWhenTheLastLifeIsLost() {
-		Returning();
-		Do("seed 2", "press StartGame");
-		PlayUntil(() => GameManager.Instance.qtyRobbersCatch > 0);
-		string hud = Show("UI Root/Menu - In Game");
-		Assert.DoesNotContain("Label Money: 0", hud);
-		Assert.DoesNotContain("Label Score: 0", hud);
-		Do("wait 40");
+	public void ARunPaysForACaughtRobberAndASavedGuestAndEndsWhenTheLastLifeIsLost() {
+		PlayerPrefs.SetInt("TotalMoney", 100);
+		Program.Launch();
+		Do("seed 1", "wait 3", "press CloseTutorial", "press StartGame", "wait 1.5");
+		Assert.Contains("Hotel/Floor1/Door3/Guest: Cruella_Front", Show("Hotel/Floor1/Door3"));
+		Do("tap Hotel/Floor1/Door3/Guest");
+		// Cruella's reputation 3 gives 3 * 70 points and 2 * 3 + 2 * one star coins.
+		Assert.Equal("UI Root/Menu - In Game/Label Score: 210\nUI Root/Menu - In Game/Label Lives: 1\nUI Root/Menu - In Game/Label Money: 8\nUI Root/Menu - In Game/Button Pause/Label: Pause\n", Show("UI Root/Menu - In Game"));
+		PlayUntil(() => Show("Hotel").Contains("Tourist_Back"));
+		// Another Cruella and a thief make 20 coins; the tourist who goes back to the room pays its
+		// reputation 1 + 2 * one star.
+		string door = Regex.Match(Show("Hotel"), @"(Hotel/Floor\d/Door\d)/Guest: Tourist_Back").Groups[1].Value;
+		Assert.Contains(door + "/Earn Coins/Text: 3", Show(door));
+		Assert.Contains("Label Money: 23", Show("UI Root/Menu - In Game"));
+		Do("wait 10");
+		// A star goes back (3 * 35 points, 5 coins) before a robber gets away with the only life.
 		string end = Show("UI Root/Menu - End Game");
 		Assert.Contains("Label Reason: " + Text("RobberEscaped"), end);
-		Assert.Contains("Label Score: " + GameManager.Instance.Score, end);
-		Assert.Equal(GameManager.Instance.Money, Coins());
+		Assert.Contains("Label Score: 630", end);
+		Assert.Contains("Label Sum Money: Dinheiro: 128\n", end);
+		// The run's 28 coins on the 100 saved, and the 2000 that the first run gives for decorating.
+		Assert.Equal(2128, Coins());
 	}
 
 	[Fact]
@@ -169,23 +198,34 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void ADecorationIsPreviewedBoughtAndKeptAcrossLaunches() {
+	public void ADecorationIsPreviewedBoughtUnequippedAndKeptAcrossLaunches() {
 		Returning();
 		PlayerPrefs.SetInt("TotalMoney", 1000);
 		Launch();
 		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
-		string before = Show("UI Root/Stars");
-		Do("press ButtonItem UI Root/Panel Popup Items/Popup bottom decoration/002");
+		Do("press ButtonItem " + Bottom + "002");
+		// The armchair's luxury 0.105 on the default one star.
 		Assert.Contains("Floor1/BottomDecoration1/Sprite: armchair_1", Show("Hotel/Floor1"));
-		Assert.NotEqual(before, Show("UI Root/Stars"));
+		Assert.Equal(1.105f, GameManager.Instance.stars, 4);
+		Assert.Equal("Star1: star, Star2: star (11%)", Stars());
 		Do("press ConfirmItem");
 		Assert.Contains(string.Format(Text("ConfirmBuyItem"), 400), Show("UI Root/Popup"));
 		Do("press ButtonPopupYes");
-		string after = Show("UI Root/Stars");
+		Assert.Equal(1.105f, GameManager.Instance.stars, 4);
+		// A wallpaper saved on floor 2 (luxury 0.42 for the default's 0.1) counts at the next launch.
+		PlayerPrefs.SetString("WallpaperDecorationFloor2", "wallpaper_decoration4");
 		Launch();
 		Assert.Equal(600, Coins());
 		Assert.Contains("Floor1/BottomDecoration1/Sprite: armchair_1", Show("Hotel/Floor1"));
-		Assert.Equal(after, Show("UI Root/Stars"));
+		Assert.Contains("Floor2/WallpaperDecoration/Sprite: wall_2", Show("Hotel/Floor2"));
+		Assert.Equal(1.425f, GameManager.Instance.stars, 4);
+		Assert.Equal("Star1: star, Star2: star (43%)", Stars());
+		Do("press StoreMenu", "press DecorationsMenu", "tap Hotel/Floor1/BottomDecoration1", "press ButtonItem " + Bottom + "002");
+		Assert.DoesNotContain("BottomDecoration1", Show("Hotel/Floor1"));
+		Assert.Equal(1.32f, GameManager.Instance.stars, 4);
+		Assert.Equal("Star1: star, Star2: star (32%)", Stars());
+		Assert.Equal("", PlayerPrefs.GetString("BottomDecoration1Floor1"));
+		Assert.Contains("002/Qty/Label: x1", Show(Bottom + "002"));
 	}
 
 	[Fact]
@@ -284,14 +324,20 @@ public class JobTests : GameTest {
 	[Fact]
 	public void AchievementsKeepTheirProgressAcrossLaunchesAndAreReset() {
 		Returning();
-		AchievementManager.Instance.AddProgressToAchievement("businessman", 3000);
-		Launch();
-		AchievementManager.Instance.AddProgressToAchievement("businessman", 3000);
-		Assert.Equal(5000f, PlayerPrefs.GetFloat("Achiev19"));
-		AchievementManager.Instance.AddProgressToAchievement("businessman", 1);
-		Assert.Equal(5000f, PlayerPrefs.GetFloat("Achiev19"));
+		// Saved before: 100 of the 101 Cruellas caught and 4990 of the businessman's 5000 coins.
+		PlayerPrefs.SetFloat("Achiev16", 100);
+		PlayerPrefs.SetFloat("Achiev19", 4990);
+		foreach (float businessman in new[] { 4998f, 5000f }) {
+			Launch();
+			Do("seed 1", "press StartGame");
+			PlayUntil(() => GameManager.Instance.qtyRobbersCatch > 0);
+			Do("wait 10");
+			// Each run catches a Cruella and earns 8 coins, counted up to the goals.
+			Assert.Equal(101f, PlayerPrefs.GetFloat("Achiev16"));
+			Assert.Equal(businessman, PlayerPrefs.GetFloat("Achiev19"));
+		}
 		Do("press ResetAchievements");
-		Launch();
+		Assert.Equal(0f, PlayerPrefs.GetFloat("Achiev16"));
 		Assert.Equal(0f, PlayerPrefs.GetFloat("Achiev19"));
 	}
 
@@ -316,16 +362,5 @@ public class JobTests : GameTest {
 		Assert.Equal("", Show(Coins_ + "Button Remove Ads"));
 		Launch();
 		Assert.Empty(Chartboost.requests);
-	}
-
-	[Fact]
-	public void TheRunsMoneyIsCountedIntoTheTotalOnItsLabel() {
-		Returning();
-		PlayerPrefs.SetInt("TotalMoney", 100);
-		Launch();
-		Do("seed 2", "press StartGame");
-		PlayUntil(() => GameManager.Instance.qtyRobbersCatch > 0);
-		Do("wait 40");
-		Assert.Contains("Label Sum Money: Dinheiro: " + (100 + GameManager.Instance.Money), Show("UI Root/Menu - End Game"));
 	}
 }
