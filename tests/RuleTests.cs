@@ -8,6 +8,8 @@ using Xunit;
 public class RuleTests : GameTest {
 
 	const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
+	const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
+	const string Upgrades = "UI Root/Menu - Upgrades/Panel/";
 
 	[Fact]
 	public void ARobberPaysTwiceReputationAndWholeStarsUpToFiveAGuestItsReputationAndDoubleCoinsDoublesBoth() {
@@ -27,20 +29,6 @@ public class RuleTests : GameTest {
 		GameManager.Instance.stars = 4.6f;
 		Assert.Equal(28, GameManager.Instance.CatchRight(3));
 		Assert.Equal(20, GameManager.Instance.HotelGuestSaved(2));
-	}
-
-	[Fact]
-	public void AnItemCostsAFifthOfItsCatalogPriceAndItsLuxuryFollowsTheTierAndType() {
-		PlayerPrefs.SetInt("bottom_decoration2", 3);
-		Launch();
-		Func<string, Item> item = StoreManager.Instance.GetItem;
-		Assert.Equal(80, item("bottom_decoration1").price);
-		Assert.Equal(0.1f, item("bottom_decoration1").luxury);
-		Assert.Equal(0.105f, item("bottom_decoration3").luxury, 4);
-		Assert.Equal(0.3f, item("top_decoration3").luxury, 4);
-		Assert.Equal(0.21f, item("middle_decoration33").luxury, 4);
-		Assert.Equal(0.42f, item("wallpaper_decoration4").luxury, 4);
-		Assert.Equal(3, item("bottom_decoration2").qty);
 	}
 
 	[Fact]
@@ -80,7 +68,7 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
-	public void TheFreeSpinComesBack22HoursAfterTheLastOneAndAPaidSpinNeeds700Coins() {
+	public void TheFreeSpinComesBack22HoursAfterTheLastOne() {
 		Launch();
 		Assert.Equal("", Show("UI Root/Menu - Roullete"));
 		PlayerPrefs.SetString("DateRoullete", DateTime.Now.AddHours(-21).ToString());
@@ -88,8 +76,6 @@ public class RuleTests : GameTest {
 		Assert.Equal("", Show("UI Root/Menu - Roullete"));
 		Do("press ButtonRoullete");
 		Assert.DoesNotContain("Free Spin", Show("UI Root/Menu - Roullete"));
-		Do("press ButtonSpinRoulettePaid");
-		Assert.Contains(Text("NoEnoughCoins"), Show("UI Root/Popup"));
 		PlayerPrefs.SetString("DateRoullete", DateTime.Now.AddHours(-23).ToString());
 		Launch();
 		Assert.Contains("Free Spin", Show("UI Root/Menu - Roullete"));
@@ -191,5 +177,161 @@ public class RuleTests : GameTest {
 		Do("wait 5");
 		Assert.DoesNotContain("Guest Wave", Show(""));
 		Assert.Equal(0, MainGame.Instance.qytWaveGuests);
+	}
+
+	[Fact]
+	public void AnItemCostsAFifthOfItsCatalogPriceAndItsStarsFollowItsPriceTierAndType() {
+		Returning();
+		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk");
+		Assert.Equal("UI Root/Stars/Star1: star\n", Show("UI Root/Stars"));
+		string top = "UI Root/Panel Popup Items/Popup top decoration/";
+		string[,] items = { { top + "001", "300", "21" }, { top + "003", "1000", "30" }, { top + "005", "1700", "42" }, { Bottom + "001", "80", "10" }, { Bottom + "004", "1100", "15" }, { Bottom + "006", "1700", "21" } };
+		for (int i = 0; i < 6; i++) {
+			if (i % 3 == 0) {
+				Do("press ClosePopupDecoration", "tap Hotel/Floor1/" + (i == 0 ? "TopDecoration" : "BottomDecoration1"));
+			}
+			Assert.Contains("/Price/Label: " + items[i, 1] + "\n", Show(items[i, 0]));
+			Do("press ButtonItem " + items[i, 0]);
+			Assert.Contains("Star2: star (" + items[i, 2] + "%)", Show("UI Root/Stars"));
+			Do("press CancelItem");
+		}
+	}
+
+	[Fact]
+	public void AGuardBoughtWithExactlyItsPriceIsKeptAloneEquippedAndTheGuardUpgradesReachTheRun() {
+		Returning();
+		PlayerPrefs.SetInt("TotalMoney", 3000);
+		Launch();
+		Do("press StoreMenu", "press GuardsMenu", "wait 0.1", "press ButtonGuards " + Guards + "[2]", "press ButtonPopupYes");
+		Assert.Equal(0, Coins());
+		string guards = Show("UI Root/Menu - Guards");
+		Assert.Contains("[1]/Owned: " + Text("Owned"), guards);
+		Assert.DoesNotContain("[1]/Equiped", guards);
+		Assert.Contains("[2]/Equiped: " + Text("Equiped"), guards);
+		PlayerPrefs.SetInt("TotalMoney", 4500);
+		Launch();
+		Do("press StoreMenu", "press GuardsMenu", "wait 0.1", "press ButtonGuards " + Guards + "[1]");
+		Assert.Contains("[2]/Owned: " + Text("Owned"), Show(Guards + "[2]"));
+		Do("press ButtonGuards " + Guards + "[2]", "back", "press UpgradesMenu", "wait 0.1");
+		foreach (string upgrade in new[] { "QtyGuards", "QtyGuards", "SpeedGuards" }) {
+			Do("press ButtonUpgrade " + Upgrades + upgrade, "press ButtonPopupYes");
+		}
+		Assert.Equal(0, Coins());
+		Do("back", "back", "seed 3", "press StartGame", "wait 4");
+		Assert.Equal(2, Regex.Matches(Show(""), @"^Guard\(Clone\).*: guard1_Walk$", RegexOptions.Multiline).Count);
+		Assert.Equal(-1f, FrameRunner.Find("Guard(Clone)").transform.position.x, 1);
+	}
+
+	[Fact]
+	public void AnUpgradeADecorationAndAPaidSpinBeyondTheCoinsAreRefusedAndTheCoinsKept() {
+		Returning();
+		PlayerPrefs.SetInt("TotalMoney", 699);
+		Launch();
+		Do("press ButtonRoullete", "press ButtonSpinRoulettePaid");
+		Assert.Contains(Text("NoEnoughCoins"), Show("UI Root/Popup"));
+		Do("press ButtonPopupNo", "press CloseMenuRoulette", "press StoreMenu", "press UpgradesMenu", "wait 0.1", "press ButtonUpgrade " + Upgrades + "QtyGuards");
+		Assert.Contains(Text("NoEnoughCoins"), Show("UI Root/Popup"));
+		Do("press ButtonPopupNo", "back", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1", "press ButtonItem " + Bottom + "004", "press ConfirmItem");
+		Assert.Contains(Text("NoEnoughCoins"), Show("UI Root/Popup"));
+		Do("press ButtonPopupNo");
+		Launch();
+		Assert.Equal(699, Coins());
+		Assert.Equal(0, PlayerPrefs.GetInt("UpgradeLevelQtyGuards"));
+		Assert.Equal(0, PlayerPrefs.GetInt("bottom_decoration4"));
+	}
+
+	[Fact]
+	public void APaidSpinWithExactly700CoinsSpinsAndAnItemPrizeIsOwnedAfterwards() {
+		Returning();
+		PlayerPrefs.SetInt("TotalMoney", 700);
+		Launch();
+		Do("seed 22", "press ButtonRoullete", "press ButtonSpinRoulettePaid");
+		Assert.Equal(0, Coins());
+		Do("wait 12");
+		Assert.Contains("Sprite Item Earned: sofa_1", Show("UI Root/Menu - Roullete/Popup Item Earned"));
+		Launch();
+		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
+		Assert.Contains("004/Qty/Label: x1", Show(Bottom + "004"));
+	}
+
+	[Fact]
+	public void RemovedAdsStayRemovedAtTheNextLaunchAndTheThirdChestCreditsItsOwnAmount() {
+		Returning();
+		Do("press StoreMenu", "press CoinsMenu", "wait 0.1");
+		Unibiller.PayNextPurchase();
+		Do("press RemoveAds", "press ButtonPopupOk");
+		Launch();
+		Do("press StoreMenu", "press CoinsMenu", "wait 0.1");
+		Assert.DoesNotContain("Button Remove Ads", Show("UI Root/Menu - Coins"));
+		Unibiller.PayNextPurchase();
+		Do("press ButtonCoins UI Root/Menu - Coins/Panel/Chest3");
+		Assert.Contains(string.Format(Text("PurchaseSuccessfulCoins"), "50,000"), Show("UI Root/Popup"));
+		Assert.Equal(50000, Coins());
+	}
+
+	[Fact]
+	public void TheBackKeyTakesGuardsAndCoinsBackToTheStoreAndNeverAnswersYesToQuitting() {
+		Returning();
+		Do("press StoreMenu", "press GuardsMenu", "back");
+		Assert.Equal("", Show("UI Root/Menu - Guards"));
+		Do("press CoinsMenu", "back");
+		Assert.Equal("", Show("UI Root/Menu - Coins"));
+		Assert.Contains("Button Coins", Show("UI Root/Menu - Store"));
+		Do("back", "back");
+		Assert.Contains(Text("ConfirmExit"), Show("UI Root/Popup"));
+		Assert.DoesNotContain("Quit", Do("back", "wait 1"));
+		Assert.False(Application.isQuitting);
+		Assert.Equal("", Show("UI Root/Popup"));
+	}
+
+	[Fact]
+	public void EveryFourthRunAsksForARatingRemindLaterCountsRunsAndSessionsAgainAndNoThanksEndsIt() {
+		Returning();
+		Do("press RemindLater");
+		for (int run = 1; run <= 8; run++) {
+			Do("press StartGame", "press QuitPlay");
+			Assert.Equal(run % 4 == 0, Show("UI Root/Popup - Rate").Contains(Text("RateMessage")));
+			if (run == 4) {
+				Do("press RemindLater");
+			}
+		}
+		Launch();
+		Assert.Equal("", Show("UI Root/Popup - Rate"));
+		Launch();
+		Assert.NotEqual("", Show("UI Root/Popup - Rate"));
+		Do("press NoRate");
+		Launch();
+		for (int run = 1; run <= 4; run++) {
+			Do("press StartGame", "press QuitPlay");
+		}
+		Assert.Equal("", Show("UI Root/Popup - Rate"));
+	}
+
+	[Fact]
+	public void ALostLifeVibratesOnlyWhileVibrationIsOn() {
+		Returning();
+		Do("seed 2", "press StartGame");
+		Assert.Contains("Vibrate", Do("wait 40"));
+		Do("wait 4", "press ButtonOptions", "press ChangeVibrate UI Root/Menu - Options/Vibrate", "back", "seed 2", "press StartGame");
+		Assert.DoesNotContain("Vibrate", Do("wait 40"));
+		Assert.Contains("Label Reason: " + Text("RobberEscaped"), Show("UI Root/Menu - End Game"));
+	}
+
+	[Fact]
+	public void ResettingClearsOwnedItemsAndTheGuardUpgrade() {
+		Returning();
+		PlayerPrefs.SetInt("bottom_decoration2", 3);
+		PlayerPrefs.SetFloat("QtyGuards", 2);
+		PlayerPrefs.SetInt("UpgradeLevelQtyGuards", 2);
+		Launch();
+		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
+		Assert.Contains("002/Qty/Label: x3", Show(Bottom + "002"));
+		Do("press ResetGame", "wait 0.5", "press CloseTutorial", "press StoreMenu", "press UpgradesMenu", "wait 0.1");
+		Assert.Equal(0, PlayerPrefs.GetInt("bottom_decoration2"));
+		Assert.Equal(Upgrades + "QtyGuards/Price/Label: 1000", Regex.Match(Show(Upgrades + "QtyGuards"), ".*Price.*").Value);
+		Do("back", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
+		Assert.Contains("002/Price/Label: 400", Show(Bottom + "002"));
+		Do("press ClosePopupDecoration", "back", "back", "press StartGame", "wait 0.1");
+		Assert.DoesNotContain("Guard(Clone)", Show(""));
 	}
 }
