@@ -10,6 +10,9 @@ using Xunit;
 
 public abstract class GameTest : IDisposable {
 
+	protected const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
+	protected const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
+
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	readonly TextWriter original = Console.Out;
 	readonly StringWriter console = new StringWriter();

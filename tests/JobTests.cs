@@ -10,8 +10,6 @@ using Xunit;
 public class JobTests : GameTest {
 
 	const string Coins_ = "UI Root/Menu - Coins/Panel/";
-	const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
-	const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
 
 	[Fact]
 	public void StartSeedsTheDefaultsOnTheFirstLaunchAndLoadsTheSavedProgressLater() {

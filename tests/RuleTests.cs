@@ -7,8 +7,6 @@ using Xunit;
 
 public class RuleTests : GameTest {
 
-	const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
-	const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
 	const string Upgrades = "UI Root/Menu - Upgrades/Panel/";
 
 	[Fact]
