@@ -32,14 +32,23 @@ public static class Program {
 		string rest = words.Length > 1 ? words[1].Trim() : null;
 		switch (words[0]) {
 		case "wait":
-			FrameRunner.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+			float seconds;
+			if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+				FrameRunner.Run(seconds);
+			} else {
+				output.WriteLine("usage: wait S");
+			}
 			break;
 		case "press":
-			Press(rest, output);
+			if (rest == null) {
+				output.WriteLine("usage: press METHOD [PATH]");
+			} else if (MenuShown(output)) {
+				Press(rest, output);
+			}
 			break;
 		case "tap":
 			GameObject target = Find(rest, output);
-			if (target != null) {
+			if (target != null && MenuShown(output)) {
 				Camera camera = UnityEngine.Object.FindObjectOfType<InputController>().gameCamera;
 				FrameRunner.Touch(camera.WorldToScreenPoint(target.transform.position));
 			}
@@ -56,7 +65,12 @@ public static class Program {
 			Application.internetReachability = words[0] == "online" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 			break;
 		case "seed":
-			UnityEngine.Random.seed = int.Parse(rest);
+			int seed;
+			if (int.TryParse(rest, out seed)) {
+				UnityEngine.Random.seed = seed;
+			} else {
+				output.WriteLine("usage: seed N");
+			}
 			break;
 		case "show":
 			Show(rest, output);
@@ -65,6 +79,15 @@ public static class Program {
 			output.WriteLine("unknown command: " + line);
 			break;
 		}
+	}
+
+	// The menus and the input come with the main scene, which the splash loads after 2 s.
+	static bool MenuShown(TextWriter output) {
+		bool shown = UnityEngine.Object.FindObjectOfType<InputController>() != null;
+		if (!shown) {
+			output.WriteLine("no menu yet: the splash shows for 2 s");
+		}
+		return shown;
 	}
 
 	static GameObject Find(string path, TextWriter output) {
