@@ -12,6 +12,7 @@ public abstract class GameTest : IDisposable {
 
 	protected const string Bottom = "UI Root/Panel Popup Items/Popup bottom decoration/";
 	protected const string Guards = "UI Root/Menu - Guards/Panel/Grid/Guard Button(Clone)";
+	protected const string Upgrades = "UI Root/Menu - Upgrades/Panel/";
 
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	readonly TextWriter original = Console.Out;

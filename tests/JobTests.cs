@@ -77,6 +77,12 @@ public class JobTests : GameTest {
 		string door = Regex.Match(Show("Hotel"), @"(Hotel/Floor\d/Door\d)/Guest: Tourist_Back").Groups[1].Value;
 		Assert.Contains(door + "/Earn Coins/Text: 3", Show(door));
 		Assert.Contains("Label Money: 23", Show("UI Root/Menu - In Game"));
+		// The end screen counts the run's coins into the saved 100, 40 a frame.
+		UILabel sum = GuiManager.Instance.animateSumMoney.GetComponent<UILabel>();
+		for (int i = 0; i < 600 && sum.text == ""; i++) {
+			Do("wait 0.03");
+		}
+		Assert.Equal("Dinheiro: 128 + 0", sum.text);
 		Do("wait 10");
 		// A star goes back (3 * 35 points, 5 coins) before a robber gets away with the only life.
 		string end = Show("UI Root/Menu - End Game");
@@ -113,6 +119,8 @@ public class JobTests : GameTest {
 			Do("tap " + robber.Groups[1].Value);
 		}
 		Assert.Equal(6 * waves, Regex.Matches(Show(""), @"^Wave.*/Earn Coins/Text: \d+$", RegexOptions.Multiline).Count);
+		// The caught Cruella pays 2 * 3 + 2 * one star; each guest its reputation + 2 * one star.
+		Assert.Equal("Businessman_Walk 4 Tourist_Walk 3 Cruella_Caught 8 Businessman_Walk 4 Lady_Walk 3 Businessman_Walk 4", string.Join(" ", Regex.Matches(Show("Wave(Clone)[1]"), @": (\S+)").Select(match => match.Groups[1].Value)));
 		PlayUntil(() => GameManager.Instance.Level > level);
 		Assert.Equal(0, MainGame.Instance.qytWaveGuests);
 	}
@@ -131,7 +139,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void PauseFreezesTheRunResumeGoesOnRestartBeginsAgainAndQuitGoesToTheMenu() {
 		Returning();
-		Do("press StartGame", "wait 2", "press ButtonPause");
+		Do("seed 1", "press StartGame", "wait 2", "press ButtonPause");
 		Assert.NotEqual("", Show("UI Root/Menu - Pause"));
 		string hotel = Show("Hotel");
 		Do("wait 5");
@@ -140,6 +148,8 @@ public class JobTests : GameTest {
 		Assert.NotEqual("", Show("UI Root/Menu - Pause"));
 		Do("resume", "press ResumePlay", "wait 3", "press RestartPlay");
 		Assert.Contains("Label Score: 0", Show("UI Root/Menu - In Game"));
+		Do("wait 1.5", "tap Hotel/Floor1/Door2/Guest");
+		Assert.Contains("Label Score: 70", Show("UI Root/Menu - In Game"));
 		Do("press QuitPlay");
 		Assert.Equal("", Show("UI Root/Menu - In Game"));
 		Assert.Contains("Button Play", Show("UI Root/Menu - Main"));
@@ -198,7 +208,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void ADecorationIsPreviewedBoughtUnequippedAndKeptAcrossLaunches() {
 		Returning();
-		PlayerPrefs.SetInt("TotalMoney", 1000);
+		PlayerPrefs.SetInt("TotalMoney", 400);
 		Launch();
 		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
 		Do("press ButtonItem " + Bottom + "002");
@@ -213,7 +223,7 @@ public class JobTests : GameTest {
 		// A wallpaper saved on floor 2 (luxury 0.42 for the default's 0.1) counts at the next launch.
 		PlayerPrefs.SetString("WallpaperDecorationFloor2", "wallpaper_decoration4");
 		Launch();
-		Assert.Equal(600, Coins());
+		Assert.Equal(0, Coins());
 		Assert.Contains("Floor1/BottomDecoration1/Sprite: armchair_1", Show("Hotel/Floor1"));
 		Assert.Contains("Floor2/WallpaperDecoration/Sprite: wall_2", Show("Hotel/Floor2"));
 		Assert.Equal(1.425f, GameManager.Instance.stars, 4);
@@ -233,7 +243,9 @@ public class JobTests : GameTest {
 		Assert.Equal("", Show("UI Root/Menu - Decorations/Anchor - TopLeft"));
 		Do("press TakeScreenshot");
 		Assert.Contains(Text("PictureSaved"), Show("UI Root/Popup"));
-		Do("press ButtonPopupOk", "press BackViewHotel");
+		Do("press ButtonPopupOk");
+		Assert.Equal("UI Root/Stars/Star1: star\nUI Root/Menu - View Hotel/Button Back/Label: Back\nUI Root/Menu - View Hotel/Button Screenshot/Label: Screenshot\n", Show("UI Root"));
+		Do("press BackViewHotel");
 		Assert.Contains("Button Back", Show("UI Root/Menu - Decorations"));
 	}
 
@@ -257,7 +269,11 @@ public class JobTests : GameTest {
 	[Fact]
 	public void OptionsTogglesAreKeptAcrossLaunchesAndTheLanguageAndLinksChange() {
 		Returning();
-		Do("press ButtonOptions", "wait 0.1", "press ChangeMusic UI Root/Menu - Options/Music", "press ChangeVibrate UI Root/Menu - Options/Vibrate");
+		Do("press ButtonOptions", "wait 0.1", "press ChangeSound UI Root/Menu - Options/Sound");
+		Assert.Equal(0f, PlayerPrefs.GetFloat("Sound"));
+		Do("press ChangeSound UI Root/Menu - Options/Sound");
+		Assert.Equal(1f, PlayerPrefs.GetFloat("Sound"));
+		Do("press ChangeMusic UI Root/Menu - Options/Music", "press ChangeVibrate UI Root/Menu - Options/Vibrate");
 		Do("press ChangeLanguage UI Root/Menu - Options/Button Language", "wait 0.1");
 		Assert.Contains("Button Language/Label: Português", Show("UI Root/Menu - Options"));
 		Assert.Contains("OpenURL: mailto:support@fennotix.com?subject=" + Text("SubjectSupport"), Do("press Support"));
@@ -292,16 +308,29 @@ public class JobTests : GameTest {
 	public void ResettingClearsTheProgressAndStartsAgainAsAFirstLaunch() {
 		Returning();
 		PlayerPrefs.SetInt("TotalMoney", 900);
+		PlayerPrefs.SetInt("Highscore", 560);
 		PlayerPrefs.SetString("BottomDecoration1Floor1", "bottom_decoration2");
+		PlayerPrefs.SetInt("bottom_decoration2", 3);
 		PlayerPrefs.SetInt("guard1", 1);
+		PlayerPrefs.SetFloat("QtyGuards", 2);
+		PlayerPrefs.SetInt("UpgradeLevelQtyGuards", 2);
+		PlayerPrefs.SetInt("UpgradeLevelQtyLives", 2);
 		Launch();
 		Do("press ResetGame", "wait 0.5");
 		Assert.Equal(0, Coins());
+		Assert.Contains("Menu - Main/Label Highscore: 0", Show("UI Root/Menu - Main"));
 		Assert.DoesNotContain("BottomDecoration1/Sprite", Show("Hotel/Floor1"));
 		Assert.Contains("Popup - Tutorial/Label Message", Show("UI Root/Popup - Tutorial"));
 		Do("press CloseTutorial", "press StoreMenu", "press GuardsMenu", "wait 0.1");
 		Assert.Contains("[2]/Price/Label: 3000", Show(Guards + "[2]"));
 		Assert.Equal(0, PlayerPrefs.GetInt("guard1"));
+		Do("back", "press UpgradesMenu", "wait 0.1");
+		// Each upgrade is back at its first level's price.
+		Assert.Equal("QtyGuards/Price/Label: 1000 SpeedGuards/Price/Label: 1500 QtyLives/Price/Label: 2000", string.Join(" ", Regex.Matches(Show(Upgrades.TrimEnd('/')), @"\w+/Price/Label: \d+").Select(match => match.Value)));
+		Do("back", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
+		Assert.Contains("002/Price/Label: 400", Show(Bottom + "002"));
+		Do("press ClosePopupDecoration", "back", "back", "press StartGame", "wait 0.1");
+		Assert.DoesNotContain("Guard(Clone)", Show(""));
 	}
 
 	[Fact]
@@ -353,6 +382,8 @@ public class JobTests : GameTest {
 		Assert.Equal(new[] { "cacheInterstitial Default", "showInterstitial Default", "cacheMoreApps Default" }, Chartboost.requests);
 		Do("press MoreGames");
 		Assert.Equal("showMoreApps Default", Chartboost.requests.Last());
+		Assert.Equal("", Do("press StartGame", "press QuitPlay", "wait 0.6"));
+		Assert.Equal("Ad: showInterstitial Default\n", Do("press StartGame", "press QuitPlay", "wait 0.6"));
 		Do("press StoreMenu", "press CoinsMenu", "wait 0.1");
 		Unibiller.PayNextPurchase();
 		Do("press RemoveAds");

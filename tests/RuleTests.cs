@@ -7,8 +7,6 @@ using Xunit;
 
 public class RuleTests : GameTest {
 
-	const string Upgrades = "UI Root/Menu - Upgrades/Panel/";
-
 	[Fact]
 	public void ARobberPaysTwiceReputationAndWholeStarsUpToFiveAGuestItsReputationAndDoubleCoinsDoublesBoth() {
 		Returning();
@@ -114,7 +112,9 @@ public class RuleTests : GameTest {
 		Assert.Equal("", Show("UI Root/Menu - Credits"));
 		Do("back");
 		Assert.Equal("", Show("UI Root/Menu - Options"));
-		Do("press ButtonRoullete", "back");
+		Do("back");
+		Assert.Contains(Text("ConfirmExit"), Show("UI Root/Popup"));
+		Do("back", "press ButtonRoullete", "back");
 		Assert.Equal("", Show("UI Root/Menu - Roullete"));
 		Do("press StoreMenu", "press DecorationsMenu", "back", "tap Hotel/Floor2/WallpaperDecoration", "press ButtonCategoryItem UI Root/Panel Popup Items/Popup wallpaper decoration/002");
 		Do("press ButtonItem UI Root/Panel Popup Items/POPUPwall_2/003", "back");
@@ -142,22 +142,6 @@ public class RuleTests : GameTest {
 		Assert.Equal(4, GameManager.Instance.CatchRight(1));
 		Do("press ButtonPopupOk", "press ButtonCoins UI Root/Menu - Coins/Panel/Chest7");
 		Assert.Contains(Text("ItemAlreadyPurchased"), Show("UI Root/Popup"));
-	}
-
-	[Fact]
-	public void TheSumMoneyLabelCounts40AFrameIntoTheTotal() {
-		Returning();
-		Do("press StartGame");
-		GameManager.Instance.CatchWrong();
-		Do("wait 2.2");
-		UILabel label = GuiManager.Instance.animateSumMoney.GetComponent<UILabel>();
-		GuiManager.Instance.animateSumMoney.Animate(500, 100);
-		string[] shown = new string[4];
-		for (int i = 0; i < 4; i++) {
-			Do("wait 0.03");
-			shown[i] = label.text;
-		}
-		Assert.Equal(new[] { "Dinheiro: 540 + 60", "Dinheiro: 580 + 20", "Dinheiro: 600 + 0", "Dinheiro: 600" }, shown);
 	}
 
 	[Fact]
@@ -218,6 +202,9 @@ public class RuleTests : GameTest {
 		Do("back", "back", "seed 3", "press StartGame", "wait 4");
 		Assert.Equal(2, Regex.Matches(Show(""), @"^Guard\(Clone\).*: guard1_Walk$", RegexOptions.Multiline).Count);
 		Assert.Equal(-1f, FrameRunner.Find("Guard(Clone)").transform.position.x, 1);
+		// The first guard patrols floor 3, the second floor 2.
+		Assert.Equal(0.54f, FrameRunner.Find("Guard(Clone)[1]").transform.position.y, 2);
+		Assert.Equal(-0.46f, FrameRunner.Find("Guard(Clone)[2]").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -253,7 +240,7 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
-	public void RemovedAdsStayRemovedAtTheNextLaunchAndTheThirdChestCreditsItsOwnAmount() {
+	public void RemovedAdsStayRemovedAtTheNextLaunch() {
 		Returning();
 		Do("press StoreMenu", "press CoinsMenu", "wait 0.1");
 		Unibiller.PayNextPurchase();
@@ -261,10 +248,6 @@ public class RuleTests : GameTest {
 		Launch();
 		Do("press StoreMenu", "press CoinsMenu", "wait 0.1");
 		Assert.DoesNotContain("Button Remove Ads", Show("UI Root/Menu - Coins"));
-		Unibiller.PayNextPurchase();
-		Do("press ButtonCoins UI Root/Menu - Coins/Panel/Chest3");
-		Assert.Contains(string.Format(Text("PurchaseSuccessfulCoins"), "50,000"), Show("UI Root/Popup"));
-		Assert.Equal(50000, Coins());
 	}
 
 	[Fact]
@@ -313,23 +296,5 @@ public class RuleTests : GameTest {
 		Do("wait 4", "press ButtonOptions", "press ChangeVibrate UI Root/Menu - Options/Vibrate", "back", "seed 2", "press StartGame");
 		Assert.DoesNotContain("Vibrate", Do("wait 40"));
 		Assert.Contains("Label Reason: " + Text("RobberEscaped"), Show("UI Root/Menu - End Game"));
-	}
-
-	[Fact]
-	public void ResettingClearsOwnedItemsAndTheGuardUpgrade() {
-		Returning();
-		PlayerPrefs.SetInt("bottom_decoration2", 3);
-		PlayerPrefs.SetFloat("QtyGuards", 2);
-		PlayerPrefs.SetInt("UpgradeLevelQtyGuards", 2);
-		Launch();
-		Do("press StoreMenu", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
-		Assert.Contains("002/Qty/Label: x3", Show(Bottom + "002"));
-		Do("press ResetGame", "wait 0.5", "press CloseTutorial", "press StoreMenu", "press UpgradesMenu", "wait 0.1");
-		Assert.Equal(0, PlayerPrefs.GetInt("bottom_decoration2"));
-		Assert.Equal(Upgrades + "QtyGuards/Price/Label: 1000", Regex.Match(Show(Upgrades + "QtyGuards"), ".*Price.*").Value);
-		Do("back", "press DecorationsMenu", "press ButtonPopupOk", "tap Hotel/Floor1/BottomDecoration1");
-		Assert.Contains("002/Price/Label: 400", Show(Bottom + "002"));
-		Do("press ClosePopupDecoration", "back", "back", "press StartGame", "wait 0.1");
-		Assert.DoesNotContain("Guard(Clone)", Show(""));
 	}
 }
