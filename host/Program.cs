@@ -42,15 +42,15 @@ public static class Program {
 		case "press":
 			if (rest == null) {
 				output.WriteLine("usage: press METHOD [PATH]");
-			} else if (MenuShown(output)) {
+			} else if (MainSceneInput(output) != null) {
 				Press(rest, output);
 			}
 			break;
 		case "tap":
 			GameObject target = Find(rest, output);
-			if (target != null && MenuShown(output)) {
-				Camera camera = UnityEngine.Object.FindObjectOfType<InputController>().gameCamera;
-				FrameRunner.Touch(camera.WorldToScreenPoint(target.transform.position));
+			InputController input = target == null ? null : MainSceneInput(output);
+			if (input != null) {
+				FrameRunner.Touch(input.gameCamera.WorldToScreenPoint(target.transform.position));
 			}
 			break;
 		case "back":
@@ -81,13 +81,14 @@ public static class Program {
 		}
 	}
 
-	// The menus and the input come with the main scene, which the splash loads after 2 s.
-	static bool MenuShown(TextWriter output) {
-		bool shown = UnityEngine.Object.FindObjectOfType<InputController>() != null;
-		if (!shown) {
+	// The input and the menus come with the main scene, which the splash loads after 2 s; null
+	// before.
+	static InputController MainSceneInput(TextWriter output) {
+		InputController input = UnityEngine.Object.FindObjectOfType<InputController>();
+		if (input == null) {
 			output.WriteLine("no menu yet: the splash shows for 2 s");
 		}
-		return shown;
+		return input;
 	}
 
 	static GameObject Find(string path, TextWriter output) {
