@@ -66,6 +66,7 @@ public class Door : MonoBehaviour {
   guest.StopCoroutine("GoBackToRoom"); 
   yield return new WaitForSeconds(1.5f);
   doorFront.gameObject.SetActive(true);  
+  open = false;
   SetDoorAvailable();
  }
  

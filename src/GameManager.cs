@@ -655,21 +655,24 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	bool CheckPackageAppIsPresent(string package)
 	{
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");    
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager");
-		AndroidJavaObject packages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
-		
-		int numPackages = packages.Call<int>("size");
-		
-		for (int i = 0; i < numPackages ; i++)
+		// Each Java reference is disposed as soon as it is done with.
+		using(AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using(AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity"))
+		using(AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager"))
+		using(AndroidJavaObject packages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0))
 		{
-			AndroidJavaObject packageInfo = packages.Call<AndroidJavaObject>("get", i);
-			string currentPackage = packageInfo.Get<string>("packageName");
-			
-			if (currentPackage.CompareTo(package) == 0)
+			int numPackages = packages.Call<int>("size");
+		
+			for (int i = 0; i < numPackages ; i++)
 			{
-				return true;
+				string currentPackage;
+				using(AndroidJavaObject packageInfo = packages.Call<AndroidJavaObject>("get", i))
+					currentPackage = packageInfo.Get<string>("packageName");
+			
+				if (currentPackage.CompareTo(package) == 0)
+				{
+					return true;
+				}
 			}
 		}
 		

@@ -8,8 +8,18 @@ public class PlatformDisable : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		// Only the Android flag is read; the iOS and web flags have no effect here.
+		// Each flag counts only on the platform that it names.
+		#if UNITY_ANDROID
 		if(AndroidDisabled)
 			gameObject.SetActive(false);
+		#endif
+		#if UNITY_IPHONE || UNITY_IOS
+		if(iOSDisabled)
+			gameObject.SetActive(false);
+		#endif
+		#if UNITY_WEBPLAYER
+		if(WebDisabled)
+			gameObject.SetActive(false);
+		#endif
 	}
 }

@@ -75,7 +75,7 @@ namespace UnityEngine {
 	}
 
 	// Answers the package-manager calls that GameManager makes over the Android bridge.
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		// The apps installed on the device: none unless a test adds some.
 		public static readonly List<string> installedPackages = new List<string>();
 		readonly object value;
@@ -109,6 +109,10 @@ namespace UnityEngine {
 
 		public T GetStatic<T>(string fieldName) {
 			return (T)(object)new AndroidJavaObject(fieldName);
+		}
+
+		// No Java reference is held here, so there is nothing to release.
+		public void Dispose() {
 		}
 	}
 
