@@ -35,7 +35,7 @@ public class GuestWave : MonoBehaviour
 
     void Start()
     {
-        MonoBehaviour.print("START");
+        print("START");
     }
 
     private void Initialize()
@@ -46,7 +46,7 @@ public class GuestWave : MonoBehaviour
         earnCoinsTweenPosition = transform.FindChild("Earn Coins").GetComponent<TweenPosition>();
         textCoins = earnCoinsTweenPosition.transform.FindChild("Text").GetComponent<tk2dTextMesh>();
         initialized = true;
-        MonoBehaviour.print("INITT");
+        print("INITT");
     }
 
     public void SetGuest(string type, string tag)
@@ -59,7 +59,7 @@ public class GuestWave : MonoBehaviour
         // armed before Start has run.
         if (!initialized)
         {
-            this.Initialize();
+            Initialize();
         }
 
         // The pool reuses objects, so per-walk state is reset here: bounce count, fade alpha,
@@ -71,26 +71,26 @@ public class GuestWave : MonoBehaviour
         caught = false;
 
         this.type = type;
-        base.tag = tag;
+        this.tag = tag;
 
         // Any type other than HotelGuest or Robber keeps the previous nameIdentifier and
         // reputation.
         if (type == "HotelGuest")
         {
             HotelGuest hotelGuest = MainGame.Instance.GetRandomHotelGuest();
-            this.nameIdentifier = hotelGuest.NameIdentifier;
-            this.reputation = hotelGuest.Reputation;
+            nameIdentifier = hotelGuest.NameIdentifier;
+            reputation = hotelGuest.Reputation;
         }
         else if (type == "Robber")
         {
             Robber robber = MainGame.Instance.GetRandomRobber();
-            this.nameIdentifier = robber.NameIdentifier;
-            this.reputation = robber.Reputation;
+            nameIdentifier = robber.NameIdentifier;
+            reputation = robber.Reputation;
         }
 
         animator.Play(nameIdentifier + "_Walk");
 
-        base.collider.enabled = true;
+        collider.enabled = true;
 
         runAway = false;
         runEndGame = false;
@@ -105,7 +105,7 @@ public class GuestWave : MonoBehaviour
         if (!caught)
         {
             caught = true;
-            base.collider.enabled = false;
+            collider.enabled = false;
             running = false;
 
             if (type == "Robber")
@@ -114,7 +114,7 @@ public class GuestWave : MonoBehaviour
                 
                 sprite.SetSprite(nameIdentifier + "_Caught");
 
-                this.AnimateTextCoins(GameManager.Instance.CatchRight(this.reputation));
+                AnimateTextCoins(GameManager.Instance.CatchRight(reputation));
                 
                 // The fade runs for 1.5 s, the same as the delay in RemoveGuest, so the robber
                 // disappears just as the fade ends.
@@ -135,7 +135,7 @@ public class GuestWave : MonoBehaviour
                     AchievementManager.Instance.AddProgressToAchievement("dalmatians", 1);
                 }
 
-                StartCoroutine(this.RemoveGuest());
+                StartCoroutine(RemoveGuest());
             }
             else if (type == "HotelGuest") //Catch the good hated guest
             {
@@ -146,7 +146,7 @@ public class GuestWave : MonoBehaviour
                 
                 // RunAway waits two seconds while the caught sprite shows, then sets runAway.
                 // Update then walks the guest to the nearest wall and returns it to the pool.
-                StartCoroutine(this.RunAway());
+                StartCoroutine(RunAway());
 
                 // Catching a real guest ends the whole wave straight away, not just this walker.
                 MainGame.Instance.FinishWave();
@@ -156,7 +156,7 @@ public class GuestWave : MonoBehaviour
 
                 SoundManager.StopSFX();
                 float sfxVolume = GameManager.Instance.sound;
-                SoundManager.PlaySFX("Error", false, 0f, sfxVolume, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck);
+                SoundManager.PlaySFX("Error", false, 0f, sfxVolume, float.MaxValue);
                 if (GameManager.Instance.vibrate)
                     Handheld.Vibrate();
 
@@ -169,7 +169,7 @@ public class GuestWave : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
         gameObject.SetActive(false);
-        base.collider.enabled = true;
+        collider.enabled = true;
         // The collider is re-enabled here so the pooled object is ready for reuse. Catch turned it
         // off.
         MainGame.Instance.availableGuestsWave.Add(this);
@@ -179,7 +179,7 @@ public class GuestWave : MonoBehaviour
     public void AnimateTextCoins(int coins)
     {
         float sfxVolume = GameManager.Instance.sound;
-        SoundManager.PlaySFX("Coin", false, 0f, sfxVolume, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck);
+        SoundManager.PlaySFX("Coin", false, 0f, sfxVolume, float.MaxValue);
 
         textCoins.text = coins.ToString();
         earnCoinsTweenPosition.Reset();
@@ -191,17 +191,17 @@ public class GuestWave : MonoBehaviour
     public void Thanks()
     {
         //Save the Guest
-        base.collider.enabled = false;
+        collider.enabled = false;
         running = false;
         runAway = true;
         // The coin amount comes from HotelGuestSaved using this guest's reputation.
-        this.AnimateTextCoins(GameManager.Instance.HotelGuestSaved(this.reputation));
+        AnimateTextCoins(GameManager.Instance.HotelGuestSaved(reputation));
     }
 
     /* PANIC ATTACK */
     public void GoAway()
     {
-        base.collider.enabled = false;
+        collider.enabled = false;
         running = false;
         runAway = true;
     }
@@ -213,33 +213,33 @@ public class GuestWave : MonoBehaviour
         {
             if (_transform.localPosition.x <= -2)
             {
-                this.MoveRight();
+                MoveRight();
             }
             else if (_transform.localPosition.x >= 2)
             {
-                this.MoveLeft();
+                MoveLeft();
             }
 
             // Translate moves in local space at one unit per second, so a full crossing from -2 to
             // 2 takes about four seconds.
-            _transform.Translate(Time.deltaTime * this.moveDirection);
+            _transform.Translate(Time.deltaTime * moveDirection);
         }
         else if (runAway)
         {
             // In this mode the walker does not turn at the wall. Reaching either edge retires it.
             if (_transform.localPosition.x <= -2 || _transform.localPosition.x >= 2)
             {
-                this.EndRunAway();
+                EndRunAway();
             }
-            _transform.Translate(Time.deltaTime * this.moveDirection);
+            _transform.Translate(Time.deltaTime * moveDirection);
         }
         else if (runEndGame)
         {
             if (_transform.localPosition.x <= -2 || _transform.localPosition.x >= 2)
             {
-                this.EndRunEndGame();
+                EndRunEndGame();
             }
-            _transform.Translate(Time.deltaTime * this.moveDirection);
+            _transform.Translate(Time.deltaTime * moveDirection);
         }
     }
 
@@ -252,7 +252,7 @@ public class GuestWave : MonoBehaviour
 
     public void RunAwayEndWave()
     {
-        base.collider.enabled = false;
+        collider.enabled = false;
         running = false;
         runEndGame = false;
         runAway = true;
@@ -391,7 +391,7 @@ public class GuestWave : MonoBehaviour
         {
             if (running)
             {
-                this.FinishWave();
+                FinishWave();
                 running = false;
             }
         }
@@ -418,7 +418,7 @@ public class GuestWave : MonoBehaviour
         {
             if (running)
             {
-                this.FinishWave();
+                FinishWave();
                 running = false;
             }
         }
