@@ -581,12 +581,12 @@ public class FloorItems : MonoBehaviour
 		wallpaperDecorationTempSprite.gameObject.SetActive(true);
 		// The roller starts at x -1.77 and the tween below moves it to x 1.77, both 0.8 above this
 		// floor's local y. This keeps it level with the wall being painted on any floor.
-		GuiManager.Instance.painterRoller.localPosition = new Vector3(-1.77f, base.transform.localPosition.y + 0.8f, -0.1f);
+		GuiManager.Instance.painterRoller.localPosition = new Vector3(-1.77f, transform.localPosition.y + 0.8f, -0.1f);
 		wallpaperDecorationSprite.dimensions = new Vector2(0f, 400f);
 		// Animates the new wallpaper's width from 0 to 1000 over one second above the temp sprite
 		// that holds the old wallpaper. The new one is revealed left to right while the roller
 		// tween below moves across in step.
 		HOTween.To(wallpaperDecorationSprite, 1f, new TweenParms().Prop("dimensions", new Vector2(1000f, 400f)));
-		HOTween.To(GuiManager.Instance.painterRoller, 1f, new TweenParms().Prop("localPosition", new Vector3(1.77f, base.transform.localPosition.y + 0.8f, -0.1f)));
+		HOTween.To(GuiManager.Instance.painterRoller, 1f, new TweenParms().Prop("localPosition", new Vector3(1.77f, transform.localPosition.y + 0.8f, -0.1f)));
 	}
 }
