@@ -458,8 +458,7 @@ public class FloorItems : MonoBehaviour
 		GuiManager.Instance.UpdateStars();
 		GuiManager.Instance.smokeAnimator.transform.position = new Vector3(bottomDecorationSprites[index - 1].transform.position.x, bottomDecorationSprites[index - 1].transform.position.y + 0.1f, -0.1f);
 		GuiManager.Instance.smokeAnimator.Play();
-		float soundVol = GameManager.Instance.sound;
-		SoundManager.PlaySFX("SmokePoof", false, 0f, soundVol);
+		SoundManager.PlaySFX("SmokePoof", false, 0f, GameManager.Instance.sound);
 		if (item.animated)
 		{
 			Debug.Log("ANIMADO" + item.name);
@@ -487,8 +486,7 @@ public class FloorItems : MonoBehaviour
 		GuiManager.Instance.UpdateStars();
 		GuiManager.Instance.smokeAnimator.transform.position = new Vector3(middleDecorationSprites[index - 1].transform.position.x, middleDecorationSprites[index - 1].transform.position.y + 0.1f, -0.1f);
 		GuiManager.Instance.smokeAnimator.Play();
-		float soundVol = GameManager.Instance.sound;
-		SoundManager.PlaySFX("SmokePoof", false, 0f, soundVol);
+		SoundManager.PlaySFX("SmokePoof", false, 0f, GameManager.Instance.sound);
 		if (item.animated)
 		{
 			Debug.Log("ANIMADO" + item.name);
@@ -515,8 +513,7 @@ public class FloorItems : MonoBehaviour
 		GuiManager.Instance.UpdateStars();
 		GuiManager.Instance.smokeAnimator.transform.position = new Vector3(topDecorationSprite.transform.position.x, topDecorationSprite.transform.position.y + 0.1f, -0.1f);
 		GuiManager.Instance.smokeAnimator.Play();
-		float soundVol = GameManager.Instance.sound;
-		SoundManager.PlaySFX("SmokePoof", false, 0f, soundVol);
+		SoundManager.PlaySFX("SmokePoof", false, 0f, GameManager.Instance.sound);
 		if (item.animated)
 		{
 			Debug.Log("ANIMADO" + item.name);
@@ -547,8 +544,7 @@ public class FloorItems : MonoBehaviour
 		{
 			GuiManager.Instance.smokesFloorAnimator[i].Play();
 		}
-		float soundVol = GameManager.Instance.sound;
-		SoundManager.PlaySFX("SmokePoof", false, 0f, soundVol);
+		SoundManager.PlaySFX("SmokePoof", false, 0f, GameManager.Instance.sound);
 		floorDecorationSprite.SetSprite(item.spriteId);
 		floorDecorationSprite.color = item.color;
 		floorDecorationSprite.gameObject.SetActive(true);

@@ -124,8 +124,7 @@ public class Guest : MonoBehaviour {
 
 	public void AnimateTextCoins(int coins){
 
-		float sound = GameManager.Instance.sound;
-		SoundManager.PlaySFX("Coin", false, 0, sound, float.MaxValue);
+		SoundManager.PlaySFX("Coin", false, 0, GameManager.Instance.sound, float.MaxValue);
 
 		textCoins.text = coins.ToString();
 		
@@ -141,8 +140,7 @@ public class Guest : MonoBehaviour {
 		
 		GuiManager.Instance.borderWarnings.PlayAnimation();
 
-		float sound = GameManager.Instance.sound;
-		SoundManager.PlaySFX("ErrorSound", false, 0, sound, float.MaxValue);
+		SoundManager.PlaySFX("ErrorSound", false, 0, GameManager.Instance.sound, float.MaxValue);
 
 		if(GameManager.Instance.vibrate){
 			Handheld.Vibrate();

@@ -155,8 +155,7 @@ public class GuestWave : MonoBehaviour
                 GuiManager.Instance.spriteBonusRound.SetActive(false);
 
                 SoundManager.StopSFX();
-                float sfxVolume = GameManager.Instance.sound;
-                SoundManager.PlaySFX("Error", false, 0f, sfxVolume, float.MaxValue);
+                SoundManager.PlaySFX("Error", false, 0f, GameManager.Instance.sound, float.MaxValue);
                 if (GameManager.Instance.vibrate)
                     Handheld.Vibrate();
 
@@ -178,8 +177,7 @@ public class GuestWave : MonoBehaviour
 
     public void AnimateTextCoins(int coins)
     {
-        float sfxVolume = GameManager.Instance.sound;
-        SoundManager.PlaySFX("Coin", false, 0f, sfxVolume, float.MaxValue);
+        SoundManager.PlaySFX("Coin", false, 0f, GameManager.Instance.sound, float.MaxValue);
 
         textCoins.text = coins.ToString();
         earnCoinsTweenPosition.Reset();

@@ -5,7 +5,6 @@ public class RouletteSound : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		// Each trigger overlap plays one tick at the player's sound volume.
-		float soundToPlay = GameManager.Instance.sound;
-		SoundManager.PlaySFX("RouletteTic", false, 0, soundToPlay, float.MaxValue);
+		SoundManager.PlaySFX("RouletteTic", false, 0, GameManager.Instance.sound, float.MaxValue);
 	}
 }
