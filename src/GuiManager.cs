@@ -1576,21 +1576,21 @@ public GameObject menuStore_Decorations;
 		labelCoinsEarned.gameObject.SetActive(false);
 		spriteItemEarned.gameObject.SetActive(false);
 		spriteCoinsEarned.SetActive(false);
-		int itemEarned;
+		int itemEarnedIndex;
 		switch(indexPrize){
 		case 0:
-			List<Item> items1;
+			List<Item> expensiveItems;
 			if(Random.Range(0,10) < 6){
-				items1 = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1700 && i.type != "wallpaper" && i.type != "floor").ToList();
+				expensiveItems = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1700 && i.type != "wallpaper" && i.type != "floor").ToList();
 			}else{
-				items1 = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1700).ToList();
+				expensiveItems = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1700).ToList();
 			}
-			itemEarned = Random.Range(0,items1.Count);
-			Debug.Log("GANHOU ITEM: " + items1[itemEarned].id + " - Preco: " + items1[itemEarned].price);
-			StoreManager.Instance.AddDecorationItem(items1[itemEarned].id);
+			itemEarnedIndex = Random.Range(0,expensiveItems.Count);
+			Debug.Log("GANHOU ITEM: " + expensiveItems[itemEarnedIndex].id + " - Preco: " + expensiveItems[itemEarnedIndex].price);
+			StoreManager.Instance.AddDecorationItem(expensiveItems[itemEarnedIndex].id);
 			spriteItemEarned.gameObject.SetActive(true);
-			spriteItemEarned.spriteName = items1[itemEarned].spriteId;
-			spriteItemEarned.color = items1[itemEarned].color;
+			spriteItemEarned.spriteName = expensiveItems[itemEarnedIndex].spriteId;
+			spriteItemEarned.color = expensiveItems[itemEarnedIndex].color;
 			yield return new WaitForSeconds(1);
 			OpenPopupItemEarned();
 			break;
@@ -1611,18 +1611,18 @@ public GameObject menuStore_Decorations;
 			OpenPopupItemEarned();
 			break;
 		case 3:
-			List<Item> items22;
+			List<Item> middleItems;
 			if(Random.Range(0,10) < 6){
-				items22 = StoreManager.Instance.items.OfType<Item>().Where(i => (i.price >= 1000 && i.price < 1700) && i.type != "wallpaper" && i.type != "floor").ToList();
+				middleItems = StoreManager.Instance.items.OfType<Item>().Where(i => (i.price >= 1000 && i.price < 1700) && i.type != "wallpaper" && i.type != "floor").ToList();
 			}else{
-				items22 = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1000 && i.price < 1700).ToList();
+				middleItems = StoreManager.Instance.items.OfType<Item>().Where(i => i.price >= 1000 && i.price < 1700).ToList();
 			}
-			itemEarned = Random.Range(0,items22.Count);
-			Debug.Log("GANHOU ITEM: " + items22[itemEarned].id + " - Preco: " + items22[itemEarned].price);
-			StoreManager.Instance.AddDecorationItem(items22[itemEarned].id);
+			itemEarnedIndex = Random.Range(0,middleItems.Count);
+			Debug.Log("GANHOU ITEM: " + middleItems[itemEarnedIndex].id + " - Preco: " + middleItems[itemEarnedIndex].price);
+			StoreManager.Instance.AddDecorationItem(middleItems[itemEarnedIndex].id);
 			spriteItemEarned.gameObject.SetActive(true);
-			spriteItemEarned.spriteName = items22[itemEarned].spriteId;
-			spriteItemEarned.color = items22[itemEarned].color;
+			spriteItemEarned.spriteName = middleItems[itemEarnedIndex].spriteId;
+			spriteItemEarned.color = middleItems[itemEarnedIndex].color;
 			yield return new WaitForSeconds(1);
 			OpenPopupItemEarned();
 			break;
@@ -1659,18 +1659,18 @@ public GameObject menuStore_Decorations;
 			GameManager.Instance.TotalMoney += 300;
 			break;
 		case 8:
-			List<Item> items33;
+			List<Item> cheapItems;
 			if(Random.Range(0,10) < 6){
-				items33 = StoreManager.Instance.items.OfType<Item>().Where(i => i.price < 1000 && i.type != "wallpaper" && i.type != "floor").ToList();
+				cheapItems = StoreManager.Instance.items.OfType<Item>().Where(i => i.price < 1000 && i.type != "wallpaper" && i.type != "floor").ToList();
 			}else{
-				items33 = StoreManager.Instance.items.OfType<Item>().Where(i => i.price < 1000).ToList();
+				cheapItems = StoreManager.Instance.items.OfType<Item>().Where(i => i.price < 1000).ToList();
 			}
-			itemEarned = Random.Range(0,items33.Count);
-			Debug.Log("GANHOU ITEM: " + items33[itemEarned].id + " - Preco: " + items33[itemEarned].price);
-			StoreManager.Instance.AddDecorationItem(items33[itemEarned].id);
+			itemEarnedIndex = Random.Range(0,cheapItems.Count);
+			Debug.Log("GANHOU ITEM: " + cheapItems[itemEarnedIndex].id + " - Preco: " + cheapItems[itemEarnedIndex].price);
+			StoreManager.Instance.AddDecorationItem(cheapItems[itemEarnedIndex].id);
 			spriteItemEarned.gameObject.SetActive(true);
-			spriteItemEarned.spriteName = items33[itemEarned].spriteId;
-			spriteItemEarned.color = items33[itemEarned].color;
+			spriteItemEarned.spriteName = cheapItems[itemEarnedIndex].spriteId;
+			spriteItemEarned.color = cheapItems[itemEarnedIndex].color;
 			yield return new WaitForSeconds(1);
 			popupItemEarned.SetActive(true);
 			
