@@ -28,9 +28,9 @@ public class AdsManager : MonoBehaviour {
 	public static AdsManager Instance {
 		get{ 
 		    if(instance == null){
-			GameObject GM = Instantiate(new GameObject("Ads Manager")) as GameObject;
-		  	GM.AddComponent<AdsManager>();
-			instance = GM.GetComponent<AdsManager>(); 
+			GameObject adsManagerObject = Instantiate(new GameObject("Ads Manager")) as GameObject;
+		  	adsManagerObject.AddComponent<AdsManager>();
+			instance = adsManagerObject.GetComponent<AdsManager>(); 
 			
 			Debug.Log("AdsManager script instance does not exist");
 			}

@@ -656,10 +656,10 @@ public class GameManager : MonoBehaviour {
 	bool CheckPackageAppIsPresent(string package)
 	{
 		// Each Java reference is disposed as soon as it is done with.
-		using(AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-		using(AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity"))
-		using(AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager"))
-		using(AndroidJavaObject packages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0))
+		using(AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using(AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+		using(AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager"))
+		using(AndroidJavaObject packages = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0))
 		{
 			int numPackages = packages.Call<int>("size");
 		
