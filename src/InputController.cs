@@ -152,7 +152,7 @@ public class InputController : MonoBehaviour
 		// separate fingers at once.
 		if (Input.touchCount > 0)
 		{
-		float touchCount = Input.touchCount;
+		int touchCount = Input.touchCount;
             for (int i = 0; i < touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);

@@ -26,7 +26,7 @@ public class Upgrade : MonoBehaviour {
 		// 2/3 and 1.
 		sliderLevel.numberOfSteps =  maxLevel+1;
 		currentLevel = PlayerPrefs.GetInt("UpgradeLevel"+id);
-		sliderLevel.value =(float)currentLevel/(float)maxLevel; 
+		sliderLevel.value =(float)currentLevel/maxLevel; 
 		if(changeDecription)
 		{
 			labelDescription.key = id+"Description"+currentLevel; 
@@ -53,7 +53,7 @@ public class Upgrade : MonoBehaviour {
 			GameManager.Instance.TotalMoney -= GetPrice();
 			GameManager.Instance.MoneySpent(GetPrice());
 			currentLevel++;
-			sliderLevel.value =(float)currentLevel/(float)maxLevel;
+			sliderLevel.value =(float)currentLevel/maxLevel;
 			// Reaching level n applies levelValue[n - 1], so level 1 uses index 0.
 			GameManager.Instance.SetUpgradeValue(id,levelValue[currentLevel-1]);
 			PlayerPrefs.SetInt("UpgradeLevel"+id,currentLevel);
