@@ -1511,7 +1511,7 @@ public GameObject menuStore_Decorations;
             string localizedPrice = Unibiller.GetPurchasableItemById("com.fennotix.hotel.coins" + indexPrice).localizedPriceString;
             if (localizedPrice != null)
             {
-                labelsPrices[i].text = Unibiller.GetPurchasableItemById("com.fennotix.hotel.coins" + indexPrice).localizedPriceString;
+                labelsPrices[i].text = localizedPrice;
             }
         }
         labelsPrices[5].text = Unibiller.GetPurchasableItemById("com.fennotix.hotel.doublecoins").localizedPriceString;
