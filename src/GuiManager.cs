@@ -169,7 +169,7 @@ public GameObject menuStore_Decorations;
 		//END//
 	
 	void Awake () {
-		for(int i = 1; i < 12; i++){
+		for(int i = 1; i < probabilidades.Length; i++){
 			probabilidades[i] = probabilidades[i-1] + probabilidades[i];
 		}
 		ScreenshotManager.ScreenshotFinishedSaving += FinishedSaving;
@@ -1550,7 +1550,7 @@ public GameObject menuStore_Decorations;
 			rouletteRunning = true;
 			int selectedIndex = 0;
 			int rand = Random.Range(0,100);
-			for(int i = 0; i < 12; i++){
+			for(int i = 0; i < probabilidades.Length; i++){
 				if(rand < probabilidades[i]){
 					selectedIndex = i;
 					break;

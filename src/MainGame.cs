@@ -258,7 +258,7 @@ public class MainGame : MonoBehaviour {
 			// usingDoors.
 			usingDoors[0].CloseNowEndGame();
 		}
-		for (int i= 0; i < 6; i++) 
+		for (int i= 0; i < guards.Length; i++) 
 		{
 			guards[i].gameObject.SetActive(false);
 		}
@@ -302,7 +302,7 @@ public class MainGame : MonoBehaviour {
 				
 				// Each wave takes 6 guests from the pool and starts at the left or right edge at
 				// random.
-				StartWave(6, new Vector3(startWavePosition[Random.Range(0, 2)], actualPosition, -0.1f));
+				StartWave(6, new Vector3(startWavePosition[Random.Range(0, startWavePosition.Length)], actualPosition, -0.1f));
 			}
 		}
 	}
@@ -486,7 +486,7 @@ public class MainGame : MonoBehaviour {
 	// Instanciando guardas do jogo
 	void InstantiateGuards()
 	{
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < guards.Length; i++)
 		{
 			GameObject guard = Instantiate(guardPrefab, new Vector3(-2.1f, 0.54f, -0.13f), Quaternion.identity) as GameObject;
 			guards[i] = guard.GetComponent<Guard>();

@@ -77,7 +77,7 @@ public class StoreManager : MonoBehaviour
 
 				// The category lists must be built first; exactly three floorItems entries are
 				// expected, all assigned in the inspector.
-				for (int i = 0; i < 3; i++) {
+				for (int i = 0; i < floorItems.Length; i++) {
 						floorItems [i].LoadItems ();
 				}
 
