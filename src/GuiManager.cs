@@ -1707,7 +1707,7 @@ public GameObject menuStore_Decorations;
 
 	
 	void OpenPopupItemEarned(){
-		SoundManager.PlaySFX("Success", false, 0, GameManager.Instance.sound, float.MaxValue, new Vector3(), null, SoundDuckingSetting.DoNotDuck);
+		SoundManager.PlaySFX("Success", false, 0, GameManager.Instance.sound, float.MaxValue);
 		popupItemEarned.SetActive(true);
 		UITweener.Begin<TweenScale>(popupItemEarned.transform.FindChild("Objects").gameObject,0.6f);
 		UITweener.Begin<TweenAlpha>(popupItemEarned.transform.FindChild("Sprite Background Mask").gameObject,0.6f);
