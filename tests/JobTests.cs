@@ -1,4 +1,4 @@
-// One short test for each job in shared/JOBS.md, played through the start's commands.
+// One short test for each job that the game offers, played through the start's commands.
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
