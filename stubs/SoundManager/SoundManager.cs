@@ -34,7 +34,7 @@ public class SoundManager {
 		return new AudioClip { name = clipName };
 	}
 
-	public static void PlaySFX(string clipName, bool loop, float delay, float volume, float pitch = 1f, Vector3 location = default(Vector3), Action runOnEndFunction = null, SoundDuckingSetting duckingSetting = SoundDuckingSetting.DoNotDuck) {
+	public static void PlaySFX(string clipName, bool loop, float delay, float volume, float pitch = 1f) {
 	}
 
 	public static void PlaySFX(GameObject source, AudioClip clip, bool loop, float volume, float pitch, float duration, Action runOnEndFunction, SoundDuckingSetting duckingSetting) {
